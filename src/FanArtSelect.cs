@@ -2,7 +2,6 @@ using DarkTonic.MasterAudio;
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 using SA.Common.Pattern;
-using SA.Common.Animation;
 
 public class FanArtSelect : MonoBehaviour {
 

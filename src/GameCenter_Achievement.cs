@@ -2,7 +2,6 @@ using UnityEngine;
 
 using SA.Common.Models;
 using SA.Common.Pattern;
-using SA.Common.Animation;
 
 
 public class GameCenter_Achievement : MonoBehaviour {
