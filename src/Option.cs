@@ -82,6 +82,7 @@ public class Option : MonoBehaviour {
         // never written reads as 0, so a first run starts at low quality, target lock off, low
         // camera, normal buttons and sound off.
         Option_Save();
+        LanguageSetting();
         // Each stored option is replayed through its own setter so the resolution, mixer and
         // transforms match the prefs. The setter then re-saves the same value, so this replay
         // leaves prefs unchanged.

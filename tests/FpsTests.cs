@@ -1,8 +1,6 @@
 using UnityEngine;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-public class FpsTests
+public class FpsTests : GameTest
 {
     [Fact]
     public void CountsTheFrameRateAndColoursItByBand()
@@ -10,7 +8,8 @@ public class FpsTests
         var counter = new GameObject("FPS");
         var label = counter.AddComponent<UILabel>();
         counter.AddComponent<FPS>();
-        PlayerLoop.Run(0.5f, 20f);
+        Start();
+        Play("wait 0.5 20");
         Assert.Equal("20 FPS", label.text);
         Assert.Equal(Color.yellow, label.material.color);
     }
