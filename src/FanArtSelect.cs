@@ -131,9 +131,9 @@ public class FanArtSelect : MonoBehaviour {
 
     public void SelectFanArt() {
         MasterAudio.PlaySoundAndForget("UI_Page");
-        // The coin check is strictly greater, so a player holding exactly the price is refused; an
-        // unlocked picture opens regardless of coins.
-        if (Common.ownCoin > Common.fanArtCoinPrice || checkFanArtUnlock > 0) {
+        // Holding the price is enough to open a locked picture; an unlocked picture opens
+        // regardless of coins.
+        if (Common.ownCoin >= Common.fanArtCoinPrice || checkFanArtUnlock > 0) {
             // The unlock state and this component go along so the info panel can show the right
             // view and refresh this entry after an unlock.
             fanArtInfo.FanArtShow(fanArtNumber, artistName, checkFanArtUnlock, gameObject.GetComponent<FanArtSelect>());

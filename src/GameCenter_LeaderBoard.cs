@@ -13,8 +13,8 @@ public class GameCenter_LeaderBoard : MonoBehaviour {
 	void Start () {
         // Reloads the stored score into Common before it is submitted.
         Common.playerScore = ObscuredPrefs.GetInt("Score");
-        // The submitted value is three times the stored score, e.g. 120 is sent as 360.
-        score = Common.playerScore * 3;
+        // The stored score is submitted as it is.
+        score = Common.playerScore;
 
 		tick = 0.0f;
 		IOS.SetActive (false);

@@ -308,7 +308,7 @@ public class Option : MonoBehaviour {
 
     /// <summary>
     /// Reads the stored language and applies it without writing anything back. A key that was never
-    /// written reads 0 and selects Korea, and only codes 0 to 2 are handled here.
+    /// written reads 0 and selects Korea; codes 0 to 4 are handled as ChangeLanguage writes them.
     /// </summary>
     public void LanguageSetting()
     {
@@ -334,6 +334,14 @@ public class Option : MonoBehaviour {
             if (GameObject.Find("CameraOrbitPoint") != null)
             {
             }
+        }
+        if (Common.Option_Language == 3)
+        {
+            Localization.language = "French";
+        }
+        if (Common.Option_Language == 4)
+        {
+            Localization.language = "German";
         }
 
 
