@@ -4,7 +4,9 @@
 using System;
 using System.IO;
 using DarkTonic.MasterAudio;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -42,8 +44,24 @@ public abstract class GameTest
         foreach (var command in commands) Commands.Do(command);
     }
 
+    /// <summary>An object of the scene, shown or not.</summary>
+    protected static GameObject Any(string objectName)
+    {
+        return SceneManager.objects.First(o => o.name == objectName);
+    }
+
     protected static T Get<T>(string objectName)
     {
-        return GameObject.Find(objectName).GetComponent<T>();
+        return Any(objectName).GetComponent<T>();
+    }
+
+    protected static bool Shown(string objectName)
+    {
+        return GameObject.Find(objectName) != null;
+    }
+
+    protected string Printed
+    {
+        get { return output.ToString(); }
     }
 }
