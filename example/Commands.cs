@@ -95,7 +95,7 @@ public static class Commands
             var label = o.GetComponent<UILabel>();
             if (label != null)
             {
-                var tint = label.material.color.ToString() == "white" ? "" : ", " + label.material.color + " material";
+                var tint = label.material.color.Equals(Color.white) ? "" : ", " + label.material.color + " material";
                 Console.WriteLine(o.name + ": \"" + label.text + "\" (" + label.color + tint + ")");
             }
             var toggle = o.GetComponent<UIToggle>();
