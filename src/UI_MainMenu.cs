@@ -42,6 +42,7 @@ public class UI_MainMenu : MonoBehaviour {
         Common.ownCoin = ObscuredPrefs.GetInt("Coin");
         Common.ownKey = ObscuredPrefs.GetInt("Key");
         Common.ownSpecialCoin = ObscuredPrefs.GetInt("SpecialCoin");
+        Common.itemBuyNumbers = ObscuredPrefs.GetInt("itemBuyNumbers");
         StatShow();
     }
 

@@ -64,14 +64,14 @@ public class ShopTests : GameTest
     public void BuyItemIgnoresASecondPressUntilClosedAndCapsTheCount()
     {
         ObscuredPrefs.SetInt("Coin", 20000);
+        ObscuredPrefs.SetInt("itemBuyNumbers", Common.itemBuyNumbersMax - 1);
         Start();
-        Play("load Scene_MainMenu");
-        Common.itemBuyNumbers = Common.itemBuyNumbersMax;
-        Play("send ShopItemInfo ShopInfoSet SpecialCoin 5000", "send ShopItemInfo BuyItem", "send ShopItemInfo BuyItem");
+        Play("load Scene_MainMenu", "send ShopItemInfo ShopInfoSet SpecialCoin 5000", "send ShopItemInfo BuyItem", "send ShopItemInfo BuyItem");
         Assert.Equal(15000, Common.ownCoin);
         Assert.Equal(1, Common.ownSpecialCoin);
-        Assert.Equal(Common.itemBuyNumbersMax, Common.itemBuyNumbers);
+        Assert.Equal(Common.itemBuyNumbersMax, ObscuredPrefs.GetInt("itemBuyNumbers"));
         Play("wait 0.4", "send ShopItemInfo ShopInfoSet SpecialCoin 5000", "send ShopItemInfo BuyItem");
         Assert.Equal(10000, Common.ownCoin);
+        Assert.Equal(Common.itemBuyNumbersMax, ObscuredPrefs.GetInt("itemBuyNumbers"));
     }
 }
