@@ -54,11 +54,14 @@ public static class Commands
             case "select":
                 Named(words[1]).SendMessage("OnDrawGizmosSelected");
                 break;
+            case "open":
+                Any(words[1]).SetActive(true);
+                break;
             case "show":
                 Show();
                 break;
             default:
-                Console.WriteLine("commands: load, wait, key, send, touch, focus, select, show");
+                Console.WriteLine("commands: load, wait, key, send, touch, focus, select, open, show");
                 break;
         }
     }
@@ -71,6 +74,12 @@ public static class Commands
     static GameObject Named(string name)
     {
         return GameObject.Find(name) ?? throw new ArgumentException("no active object " + name);
+    }
+
+    /// <summary>An object of the scene, shown or not: what a scene's button that shows it holds.</summary>
+    static GameObject Any(string name)
+    {
+        return SceneManager.objects.FirstOrDefault(o => o.name == name) ?? throw new ArgumentException("no object " + name);
     }
 
     /// <summary>A button's call: the public method of that name on one of the object's scripts.</summary>
@@ -100,7 +109,25 @@ public static class Commands
             }
             var toggle = o.GetComponent<UIToggle>();
             if (toggle != null) Console.WriteLine(o.name + ": " + (toggle.value ? "on" : "off"));
+            var player = o.GetComponent<Player_Controller>();
+            if (player != null)
+            {
+                Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}: hp {1}, armor {2}, sp {3}, target lock {4}",
+                    o.name, player.hp, player.armor, player.sp, player.targetLock ? "on" : "off"));
+            }
+            var t = o.transform;
+            if (!t.localPosition.Equals(new Vector3()) || !t.rotation.eulerAngles.Equals(new Vector3()) || !t.localScale.Equals(new Vector3(1f, 1f, 1f)))
+            {
+                Console.WriteLine(o.name + ": position " + Of(t.localPosition) + ", rotation " + Of(t.rotation.eulerAngles) + ", scale " + Of(t.localScale));
+            }
+            var button = o.GetComponent<Collider2D>();
+            if (button != null && !button.enabled) Console.WriteLine(o.name + ": button off");
         }
         Console.WriteLine("resolution " + Screen.width + "x" + Screen.height + ", quality level " + QualitySettings.level + ", time scale " + Time.timeScale);
+    }
+
+    static string Of(Vector3 v)
+    {
+        return string.Format(CultureInfo.InvariantCulture, "({0:0.####}, {1:0.####}, {2:0.####})", v.x, v.y, v.z);
     }
 }

@@ -58,7 +58,7 @@ public static class Scenes
         return player;
     }
 
-    /// <summary>The options popup and the pad/VR pause layer, as every scene has them.</summary>
+    /// <summary>The options popup and the pad/VR pause layer, as the title, menu and battle scenes have them.</summary>
     static Option Options(UI_Controller battle, bool title)
     {
         var option = Obj("Option").AddComponent<Option>();

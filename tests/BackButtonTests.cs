@@ -25,7 +25,7 @@ public class BackButtonTests : GameTest
         var menu = Get<UI_MainMenu>("CameraOrbitPoint");
         menu.alreadyPopMenu = true;
         menu.menuButton.SetActive(false);
-        foreach (var popup in order) Any(popup).SetActive(true);
+        foreach (var popup in order) Play("open " + popup);
         for (int i = 0; i < order.Length; i++)
         {
             Play("key Escape", "wait 0.6");
