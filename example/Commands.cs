@@ -77,7 +77,7 @@ public static class Commands
     }
 
     /// <summary>An object of the scene, shown or not: what a scene's button that shows it holds.</summary>
-    static GameObject Any(string name)
+    public static GameObject Any(string name)
     {
         return SceneManager.objects.FirstOrDefault(o => o.name == name) ?? throw new ArgumentException("no object " + name);
     }

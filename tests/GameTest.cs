@@ -4,9 +4,7 @@
 using System;
 using System.IO;
 using DarkTonic.MasterAudio;
-using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -47,7 +45,7 @@ public abstract class GameTest
     /// <summary>An object of the scene, shown or not.</summary>
     protected static GameObject Any(string objectName)
     {
-        return SceneManager.objects.First(o => o.name == objectName);
+        return Commands.Any(objectName);
     }
 
     protected static T Get<T>(string objectName)
