@@ -68,10 +68,11 @@ public class Option : MonoBehaviour {
         }
 
 
-        // The native screen size is captured once per process and only outside VR. The quality
-        // setters divide these stored numbers rather than Screen.width and Screen.height, so
-        // repeated quality changes do not keep shrinking an already reduced resolution.
-        if (Common.screenSizeGet == 0 && Common.Option_VR == 0)
+        // The native screen size is captured once per process, in VR too, since low quality
+        // ignores VR. The quality setters divide these stored numbers rather than Screen.width and
+        // Screen.height, so repeated quality changes do not keep shrinking an already reduced
+        // resolution.
+        if (Common.screenSizeGet == 0)
         {
             Common.screenSizeHeight = Screen.height;
             Common.screenSizeWidth = Screen.width;
@@ -188,10 +189,6 @@ public class Option : MonoBehaviour {
                 if (Button_ButtonSize_Normal != null)
                 {
                     Button_ButtonSize_Normal.GetComponent<UIToggle>().value = true;
-                    if (Button_SoundOff_Pad != null)
-                    {
-                        Button_SoundOn_Pad.GetComponent<UIToggle>().value = true;
-                    }
                 }
 
                 
@@ -203,10 +200,6 @@ public class Option : MonoBehaviour {
                 if (Button_ButtonSize_Normal != null)
                 {
                     Button_ButtonSize_Small.GetComponent<UIToggle>().value = true;
-                    if (Button_SoundOff_Pad != null)
-                    {
-                        Button_SoundOff_Pad.GetComponent<UIToggle>().value = true;
-                    }
                 }
                
             }

@@ -63,7 +63,7 @@ public class StageGimmick_Mez : MonoBehaviour {
 			{
 				Transform spawnObject = PoolBoss.SpawnInPool("StageGimmick_MezObject_01_Prefab", spawnPoint, Quaternion.Euler (0, Random.Range (0, 160),0));
 				StageGimmick_MezObject spawnObjectScript = spawnObject.GetComponent <StageGimmick_MezObject> (); 
-				spawnObjectScript.SetMezType (hp, power, mezTime, spGet);
+				spawnObjectScript.SetMezType (hp, power, mezTimeKeep, spGet);
   
 				i++;
 			}

@@ -12,16 +12,21 @@ public class OptionTests : GameTest
         }
         Start();
         Play("load Scene_Battle");
-        foreach (var toggle in new[] { "Button_QualityNormal", "Button_TargetLockOn", "Button_TargetLockOn_Pad", "Button_CameraHigh_VR", "Button_ButtonSize_Small", "Button_SoundOff_Pad", "Button_SoundOn" })
+        foreach (var toggle in new[] { "Button_QualityNormal", "Button_TargetLockOn", "Button_TargetLockOn_Pad", "Button_CameraHigh_VR", "Button_ButtonSize_Small", "Button_SoundOn_Pad", "Button_SoundOn" })
         {
             Assert.True(Get<UIToggle>(toggle).value, toggle);
         }
+        Assert.False(Get<UIToggle>("Button_SoundOff_Pad").value);
         Assert.Equal(720, Screen.width);
         Assert.Equal(1, QualitySettings.level);
         Assert.True(Get<Player_Controller>("Player").targetLock);
         Assert.Equal(new Vector3(0f, -0.14f, 0.26f), Any("CameraRig").transform.localPosition);
         Assert.Equal(new Vector3(0.65f, 0.65f, 0.65f), Any("Controller").transform.localScale);
         Assert.Empty(MasterAudio.played);
+        ObscuredPrefs.SetInt("Option_ButtonSize", 0);
+        ObscuredPrefs.SetInt("Option_Sound", 0);
+        Play("load Scene_Battle");
+        Assert.False(Get<UIToggle>("Button_SoundOn_Pad").value);
     }
 
     [Fact]
@@ -45,6 +50,7 @@ public class OptionTests : GameTest
     [InlineData("QulityLow", 1440, 2560, "", 360, 640)]
     [InlineData("QulityLow", 480, 800, "", 240, 400)]
     [InlineData("QulityHigh", 1440, 2560, "--pad", 360, 640)]
+    [InlineData("QulityLow", 1440, 2560, "--vr", 360, 640)]
     public void QualityResolutionDependsOnScreenHeightAndTouchPlay(string quality, int width, int height, string mode, int newWidth, int newHeight)
     {
         Start(mode);
