@@ -486,7 +486,7 @@ public class Option : MonoBehaviour {
                 // Touch play without VR opens the full options panel. A boss pool in the scene
                 // means battle, so time is frozen; otherwise the menu camera area is hidden so it
                 // cannot take input behind the panel.
-                if (Common.Option_VR == 0 && Common.Option_ControllerType == 0)
+                if (Common.Option_VR == NonVRSetting.NONE && Common.Option_ControllerType == ControllerSetting.NONE)
                 {
                     OptionPanel.SetActive(true);
                     blackFade.SetActive(true);
@@ -743,7 +743,7 @@ public class Option : MonoBehaviour {
         // Outside VR and controller mode, high quality halves the native resolution on screens
         // taller than 800 px and uses it as is otherwise. For example, 1440x2560 becomes 720x1280,
         // while 720x1280 stays as it is.
-        if (Common.Option_VR == 0 && (Common.Option_ControllerType == 0))
+        if (Common.Option_VR == NonVRSetting.NONE && (Common.Option_ControllerType == ControllerSetting.NONE))
         {
             if (Common.screenSizeHeight > 800)
             {
@@ -791,7 +791,7 @@ public class Option : MonoBehaviour {
                 DarkTonic.MasterAudio.MasterAudio.PlaySoundAndForget("UI_Page");
         }
 
-        if (Common.Option_VR == 0 && (Common.Option_ControllerType == 0))
+        if (Common.Option_VR == NonVRSetting.NONE && (Common.Option_ControllerType == ControllerSetting.NONE))
         {
             if (Common.screenSizeHeight > 800)
             {
