@@ -72,13 +72,13 @@ public class StageGimmick_Mez : MonoBehaviour {
 
 	private float GetRandomHaveNotPlayerRound(float range, float exRange)
 	{ 
-		float quality = Random.Range( -range, range);
+		float coordinate = Random.Range( -range, range);
 
-		for(; Mathf.Abs(quality) <= exRange; quality = Random.Range(-range, range))
+		for(; Mathf.Abs(coordinate) <= exRange; coordinate = Random.Range(-range, range))
 		{
 		} 
       	
-		return quality;
+		return coordinate;
   }
 
 
